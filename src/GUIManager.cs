@@ -47,8 +47,8 @@ namespace mivilix
 
 		private void Start()
 		{
-			updateCoinsLabel();
 			checkUserLevel();
+			updateCoinsLabel();
 			// With no stored value this picks quality level 0.
 			QualitySettings.SetQualityLevel(PlayerPrefs.GetInt("_QualityLevel"));
 		}

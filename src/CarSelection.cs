@@ -44,7 +44,7 @@ namespace mivilix
 
 		public List<GameObject> carsGameObjects = new List<GameObject>();
 
-		public System.Collections.Generic.List<car> cars = new System.Collections.Generic.List<car>();
+		public List<car> cars = new List<car>();
 
 		public Image sprHandling;
 
@@ -104,11 +104,11 @@ namespace mivilix
 		private void updateCarOptions()
 		{
 			// Ratings are out of 10, so speed 7 fills the bar to 0.7.
-			sprSpeed.fillAmount = (float)cars[currentCar].speed / 10f;
-			sprHandling.fillAmount = (float)cars[currentCar].handling / 10f;
-			sprBrake.fillAmount = (float)cars[currentCar].brake / 10f;
+			sprSpeed.fillAmount = cars[currentCar].speed / 10f;
+			sprHandling.fillAmount = cars[currentCar].handling / 10f;
+			sprBrake.fillAmount = cars[currentCar].brake / 10f;
 			lblPrice.text = cars[currentCar].price.ToString();
-			lblName.text = ((object)cars[currentCar].name).ToString();
+			lblName.text = cars[currentCar].name;
 			// Landing on an unlocked car selects it; a locked car leaves the previous selection
 			// stored.
 			if (PlayerPrefs.GetInt("isCar" + currentCar + "Unlocked") == 1)

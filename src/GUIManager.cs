@@ -80,7 +80,7 @@ namespace mivilix
 			labelCash.text = num2.ToString();
 			int num3 = PlayerPrefs.GetInt("totalLevel");
 			labelLvl.text = "Lvl :" + num3;
-			Debug.Log((object)("total exp" + PlayerPrefs.GetInt("TotalExp")));
+			Debug.Log("total exp" + PlayerPrefs.GetInt("TotalExp"));
 		}
 
 		public void removeAds()
@@ -106,7 +106,7 @@ namespace mivilix
 			if (PlayerPrefs.GetInt("removeAds") == 1)
 			{
 				Application.Quit();
-				Debug.Log((object)"Quit game");
+				Debug.Log("Quit game");
 			}
 			else
 			{
@@ -170,7 +170,7 @@ namespace mivilix
 		public void SelectMode(string gameMode)
 		{
 			PlayerPrefs.SetString("_Mode", gameMode);
-			Debug.Log((object)PlayerPrefs.GetString("_Mode"));
+			Debug.Log(PlayerPrefs.GetString("_Mode"));
 		}
 
 		public void _Exit()

@@ -83,9 +83,9 @@ namespace mivilix
 
 		public void buyCar()
 		{
-			int num = PlayerPrefs.GetInt("totalCash");
+			int cash = PlayerPrefs.GetInt("totalCash");
 			// Cash equal to the price is enough; 5000 cash buying ForceZ for 3750 leaves 1250.
-			if (cars[currentCar].price <= num)
+			if (cars[currentCar].price <= cash)
 			{
 				PlayerPrefs.SetInt("totalCash", PlayerPrefs.GetInt("totalCash") - cars[currentCar].price);
 				// Per-car key, e.g. isCar1Unlocked; the refresh below then stores this car as

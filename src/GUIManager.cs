@@ -74,12 +74,9 @@ namespace mivilix
 
 		public void updateCoinsLabel()
 		{
-			int num = PlayerPrefs.GetInt("totalCoins");
-			lblCoins.text = num.ToString();
-			int num2 = PlayerPrefs.GetInt("totalCash");
-			labelCash.text = num2.ToString();
-			int num3 = PlayerPrefs.GetInt("totalLevel");
-			labelLvl.text = "Lvl :" + num3;
+			lblCoins.text = PlayerPrefs.GetInt("totalCoins").ToString();
+			labelCash.text = PlayerPrefs.GetInt("totalCash").ToString();
+			labelLvl.text = "Lvl :" + PlayerPrefs.GetInt("totalLevel");
 			Debug.Log("total exp" + PlayerPrefs.GetInt("TotalExp"));
 		}
 

@@ -87,7 +87,7 @@ namespace mivilix
 			// Cash equal to the price is enough; 5000 cash buying ForceZ for 3750 leaves 1250.
 			if (cars[currentCar].price <= cash)
 			{
-				PlayerPrefs.SetInt("totalCash", PlayerPrefs.GetInt("totalCash") - cars[currentCar].price);
+				PlayerPrefs.SetInt("totalCash", cash - cars[currentCar].price);
 				// Per-car key, e.g. isCar1Unlocked; the refresh below then stores this car as
 				// selected.
 				PlayerPrefs.SetInt("isCar" + currentCar + "Unlocked", 1);
